@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Button_ToScene : MonoBehaviour
+{
+	public string NEXTSCENE;
+
+	void OnClick()
+	{
+		EffectManager.instance.AudioPlay(0);
+		// NEXTSCENE must name a scene included in the build settings.
+		Application.LoadLevel(NEXTSCENE);
+	}
+}
