@@ -214,7 +214,7 @@ public static class Host
 		Add<SocialManager>(t);
 		Add<RewardManager>(t);
 		Fill(Add<DebugManager>(t));
-		Fill(Add<FullAD_InGame_LORVOMEX>(t));
+		Fill(Add<FullAD_InGame_LORVOMEX>(t)).InterstitalADMOB = "ingame-interstitial";
 		Fill(Add<Map_Manager>(t));
 		Fill(Add<Mat_Manager>(t));
 		Add<Google_Login>(t);

@@ -8,6 +8,7 @@ public class Skill_Passive : MonoBehaviour {
     public GameObject[] PassiveOb;
 
 	void Awake () {
+		CheckPersent();
 	}
 	
     void CheckPersent()
