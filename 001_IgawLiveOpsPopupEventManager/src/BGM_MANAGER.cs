@@ -29,15 +29,7 @@ public class BGM_MANAGER : MonoBehaviour
 			thisaudio = BGM_GAME;
 		}
 
-		if (PlayerPrefs.GetInt("bgmoff") == 0)
-		{
-			thisaudio.Play();
-			thisaudio.mute = false;
-		}
-		else
-		{
-			thisaudio.Play();
-			thisaudio.mute = true;
-		}
+		thisaudio.Play();
+		thisaudio.mute = PlayerPrefs.GetInt("bgmoff") != 0;
 	}
 }

@@ -472,8 +472,8 @@ namespace UnityEngine
 			live.Remove(g);
 		}
 
-		/// <summary>Copies an object with its children and components (field values copied, references
-		/// inside the copied hierarchy pointed at the copies), then wakes the copy.</summary>
+		/// <summary>Copies an object with its children and components (field values copied, arrays and
+		/// collections anew, references inside the copied hierarchy pointed at the copies), then wakes the copy.</summary>
 		internal static Object Copy(Object original, Vector3? position, Quaternion? rotation)
 		{
 			var source = original as GameObject ?? ((Component)original).gameObject;
@@ -489,6 +489,7 @@ namespace UnityEngine
 					{
 						object v = f.GetValue(pair.Value);
 						if (v is Object o && map.TryGetValue(o, out var mapped)) f.SetValue(pair.Value, mapped);
+						else if (v is ICollection && !(v is Array) && !f.IsInitOnly) f.SetValue(pair.Value, Activator.CreateInstance(v.GetType(), v));
 						else if (v is Array a && !f.IsInitOnly)
 						{
 							var arr = (Array)a.Clone();
