@@ -14,7 +14,8 @@ using Object = UnityEngine.Object;
 public static class Host
 {
 	public const int StageScenes = 15;
-	public const int Castles = 3;
+	/// <summary>Castles of ten stages, enough for every stage there is.</summary>
+	public static int Castles => (DataTableManager.Instance.table.MaxStageNumber + 9) / 10;
 	static readonly HashSet<string> PrefabFields = new HashSet<string> {
 		"EF_HIT", "EF_HIT_END", "UI_UPGRADE_SUCCESS", "UI_UPGRADE_FAIL", "DAMAGETEXT_EF", "FX_HIT", "PassiveOb",
 		"ItemGold", "EF_BOX" };
@@ -221,9 +222,11 @@ public static class Host
 		var main = Add<Adpopcon_Main>(t);
 		main.SdkName = "tapjoy-sdk-key";
 		main.PlacementName = "FreeGem";
+		// The offerwall pays through SENDGETGOLDOB; the Tapjoy script has a GetGold of its own, so it
+		// is kept on its own object, or every offerwall reward would be paid twice.
 		var gold = Make("SENDGETGOLDOB", t);
 		gold.AddComponent<Adpopcon_Script>();
-		var tapjoy = gold.AddComponent<Tapjoy_Script>();
+		var tapjoy = Add<Tapjoy_Script>(t);
 		tapjoy.SdkName = main.SdkName;
 		tapjoy.PlacementName = main.PlacementName;
 		Add<Adpopcon_Listener>(t).SENDGETGOLDOB = gold;
@@ -458,6 +461,8 @@ public static class Host
 		game.JS_Object = player;
 		game.JS_PlayerOb = player;
 		Fill(game);
+		game.UI_CLEAR_1.SetActive(false); // the clear and defeat banners wait for their coroutines
+		game.UI_OVER_1.SetActive(false);
 		var hud = Add<Game_Script>();
 		hud.PlayerObPos = pos;
 		hud.PlayerOb = player;

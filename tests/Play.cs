@@ -15,7 +15,7 @@ public abstract class Play
 {
 	protected Play()
 	{
-		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "game-tests-prefs.json"));
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Environment.ProcessId + ".json"));
 		Engine.Echo = false;
 		PlayerPrefs.DeleteAll();
 		Singleton<DataManager>.Instance.LoadData();
