@@ -158,6 +158,7 @@ public class WeaponBagTests : ScreenPlay
 		Assert.True(Weapons.UI_SELL.activeSelf);
 		Do("send Weapon_Script tosell_end");
 		Assert.Equal(Table.refWeapon[10].ITEM_PRICE, Save.gold);
+		Assert.Contains(Lang(62) + " +" + Table.refWeapon[10].ITEM_PRICE, Messages);
 		Assert.Equal(new[] { (7, 2), (4, 0), (1, 1), (0, 0) }, Slots(4));
 
 		Do("send Weapon_Script SelectWeapon 1", "send Weapon_Script tobreak");
@@ -393,6 +394,9 @@ public class CostumePanelTests : ScreenPlay
 		Assert.Equal((0, Db.Wing_UpgradeMaxLv), (Save.Sliver_Key, Save.WingLv[0]));
 		Assert.False(wing.BTN_UPGRADE.activeSelf);
 		Assert.Equal("+" + Db.Wing_UpgradeMaxLv, At<BTN_WING>("BTN_WING0").Label_Lv.text);
+		Do("click BTN_WING10"); // a pack wing, though helmet 10 is sold in the shop
+		Assert.True(wing.BTN_LOCKED.activeSelf);
+		Assert.False(wing.BTN_BUY.activeSelf);
 	}
 }
 

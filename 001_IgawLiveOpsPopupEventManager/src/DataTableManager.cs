@@ -43,6 +43,7 @@ public class DataTableManager : Singleton<DataTableManager>
 		public string WING_NAME;
 		public int WING_SPNUM;
 		public int WING_SPVAL;
+		public int WING_BUYTYPE;
 		public int WING_PRICE;
 		public int[] WING_AB;
 	}

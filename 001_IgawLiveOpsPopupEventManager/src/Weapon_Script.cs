@@ -686,13 +686,14 @@ public class Weapon_Script : MonoBehaviour
     }
 
     /// <summary>
-    /// Uses the Price_Sell that SetPrice stored for the selected weapon; it is read again for the
-    /// message after the selection has changed.
+    /// Uses the Price_Sell that SetPrice stored for the selected weapon; the message keeps that
+    /// price, since the selection changes before it is shown.
     /// </summary>
     void tosell_end()
     {
         //판매금액+
         Singleton<DataManager>.Instance.gameData.gold += Price_Sell;
+        int Sold_ = Price_Sell;
 
         int[] TEMPWEAPONHAVE_ = new int[100];
         int[] TEMPWEAPONLV_ = new int[100];
@@ -718,7 +719,7 @@ public class Weapon_Script : MonoBehaviour
         SelectWeapon(0);
         EffectManager.instance.AudioPlay(1);
         tox();
-        string Outstring_ = string.Empty + DataTableManager.Instance.GetLanguageData(62) + " +" + Price_Sell;
+        string Outstring_ = string.Empty + DataTableManager.Instance.GetLanguageData(62) + " +" + Sold_;
         EffectManager.instance.SystemMessage(Outstring_, 6);
     }
 

@@ -107,7 +107,7 @@ public class Wing_ScirptBox : MonoBehaviour {
 	void SetCheckBtn()
 	{
 		
-		int get_buy_typ = DataTableManager.Instance.refHelmet[State_Shd+1].SHIELD_BUYTYPE;
+		int get_buy_typ = DataTableManager.Instance.refWing[State_Shd+1].WING_BUYTYPE;
 		
 		// Equipped is decided by PlayerPrefs, not ownership.
 		if(State_Shd == PlayerPrefs.GetInt("Skin_3"))
