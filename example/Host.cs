@@ -161,7 +161,7 @@ public static class Host
 	}
 
 	/// <summary>The highest row id of a data table.</summary>
-	static int Rows(object table) => table is IDictionary d ? d.Keys.Cast<int>().Max() : ((ICollection)table).Count - 1;
+	static int Rows(IDictionary table) => table.Keys.Cast<int>().Max();
 
 	// ---------------------------------------------------------------- scenes
 
@@ -376,11 +376,9 @@ public static class Host
 	static int CraftSlots(int tab)
 	{
 		int n = 0;
-		while (HasRow(DataTableManager.Instance.refCraft, tab * 100 + n + 1)) n++;
+		while (DataTableManager.Instance.refCraft.ContainsKey(tab * 100 + n + 1)) n++;
 		return n;
 	}
-
-	static bool HasRow(object table, int id) => table is IDictionary d ? d.Contains(id) : id < ((ICollection)table).Count;
 
 	/// <summary>Castle buttons, and for each castle a panel of its ten stage buttons.</summary>
 	static void StageSelect()

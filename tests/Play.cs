@@ -29,6 +29,7 @@ public abstract class Play
 	}
 
 	protected static GameData Save => Singleton<DataManager>.Instance.gameData;
+	protected static DataTableManager Table => DataTableManager.Instance;
 	protected static T Get<T>() where T : Component => Object.FindObjectOfType<T>();
 	protected static void Do(params string[] commands) { foreach (var c in commands) Host.Do(c); }
 	protected static bool Errors => Engine.Log.Any(l => l.StartsWith("ERROR"));

@@ -11,7 +11,6 @@ public abstract class ScreenPlay : Play
 {
 	protected static void Keep() => Singleton<DataManager>.Instance.SaveData();
 	protected static DataBaseScript Db => DataBaseScript.instance;
-	protected static DataTableManager Table => DataTableManager.Instance;
 	protected static string Lang(int n) => Table.GetLanguageData(n);
 	protected static T At<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 	/// <summary>The EffectManager clip number of the last menu sound, -1 when none played.</summary>

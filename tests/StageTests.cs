@@ -6,7 +6,6 @@ using Xunit;
 /// <summary>The stage (jobs 2 to 8): entering a stage, clearing its waves, the enemies as the host plays them.</summary>
 public abstract class StagePlay : Play
 {
-	protected static DataTableManager Table => DataTableManager.Instance;
 	protected static GameScript Game => Get<GameScript>();
 	protected static Game_Script Hud => Get<Game_Script>();
 	protected static InGame_MapManager Map => Get<InGame_MapManager>();

@@ -30,9 +30,8 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		public RuntimeAnimatorController runtimeAnimatorController;
-		Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
+		// No animation plays in a console run: parameters are taken and dropped.
+		public void SetBool(string name, bool value) { }
 	}
 
 	public class Material : Object { }

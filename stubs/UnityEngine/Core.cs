@@ -147,9 +147,6 @@ namespace UnityEngine
 			set => localPosition = parentTransform == null ? value : value - parentTransform.position;
 		}
 		public Vector3 forward => rotation * Vector3.forward;
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
-		public Transform Find(string n) => children.FirstOrDefault(t => t.name == n);
 	}
 
 	public class Behaviour : Component
@@ -181,21 +178,18 @@ namespace UnityEngine
 	{
 		internal List<Engine.Routine> routines = new List<Engine.Routine>();
 
-		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
 			var m = Engine.Method(GetType(), methodName);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Engine.StartRoutine(this, (IEnumerator)Engine.Invoke(this, m, value), methodName);
+			return Engine.StartRoutine(this, (IEnumerator)Engine.Invoke(this, m, null));
 		}
-		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine, null);
-		public void StopCoroutine(string methodName) { foreach (var r in routines.Where(r => r.name == methodName)) r.done = true; }
-		public void StopAllCoroutines() { foreach (var r in routines) r.done = true; }
+		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
 	}
 
 	public static class Time
 	{
-		public static float time, deltaTime, unscaledDeltaTime, timeScale = 1f;
+		public static float time, deltaTime, timeScale = 1f;
 		public static int frameCount;
 	}
 
@@ -215,7 +209,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Write(message + "");
-		public static void LogWarning(object message) => Write("WARNING: " + message);
 		public static void LogError(object message) => Write("ERROR: " + message);
 		static void Write(string line) { Engine.Log.Add(line); if (Engine.Echo) Console.WriteLine(line); }
 	}
@@ -299,8 +292,6 @@ namespace UnityEngine
 	{
 		internal class Routine
 		{
-			internal MonoBehaviour owner;
-			internal string name;
 			internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 			internal float wakeAt;
 			internal int resumeFrame;
@@ -370,7 +361,6 @@ namespace UnityEngine
 		public static void Step(float dt = 1f / 30)
 		{
 			Time.frameCount++;
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			(keysDown, keysNext) = (keysNext, keysDown);
@@ -412,7 +402,7 @@ namespace UnityEngine
 					if (b.started || !b.live) continue;
 					b.started = true;
 					var m = Method(b.GetType(), "Start");
-					if (m != null && Invoke(b, m, null) is IEnumerator e) StartRoutine((MonoBehaviour)b, e, "Start");
+					if (m != null && Invoke(b, m, null) is IEnumerator e) StartRoutine((MonoBehaviour)b, e);
 				}
 		}
 
@@ -555,7 +545,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator e, string name)
+		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator e)
 		{
 			if (e == null) return null;
 			if (!owner.gameObject.activeInHierarchy)
@@ -563,7 +553,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var r = new Routine { owner = owner, name = name };
+			var r = new Routine();
 			r.stack.Push(e);
 			owner.routines.RemoveAll(x => x.done);
 			owner.routines.Add(r);
