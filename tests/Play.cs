@@ -33,6 +33,7 @@ public abstract class Play
 	protected static T Get<T>() where T : Component => Object.FindObjectOfType<T>();
 	protected static void Do(params string[] commands) { foreach (var c in commands) Host.Do(c); }
 	protected static bool Errors => Engine.Log.Any(l => l.StartsWith("ERROR"));
-	/// <summary>The texts of the system messages on screen.</summary>
-	protected static string[] Messages => Object.FindObjectsOfType<Label_Message>().Select(m => m.Label_This.text).ToArray();
+	/// <summary>The texts of the system messages that `show` prints, each on its own message copy's label.</summary>
+	protected static string[] Messages => Host.Show().Split('\n').Where(l => l.Contains("(Clone)/Label_This: "))
+		.Select(l => l.Substring(l.IndexOf(": ") + 2)).ToArray();
 }

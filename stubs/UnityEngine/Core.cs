@@ -332,11 +332,11 @@ namespace UnityEngine
 		/// <summary>Keeps an object out of the scene: it gets no calls until Instantiate makes a live copy.</summary>
 		public static GameObject MakePrefab(GameObject g) { g.prefab = true; return g; }
 
-		/// <summary>Destroys every object not kept by DontDestroyOnLoad and has the host build the scene.</summary>
+		/// <summary>Destroys every scene object not kept by DontDestroyOnLoad (prefabs, as assets, stay) and has the host build the scene.</summary>
 		public static void Load(string level)
 		{
 			foreach (var g in live.ToArray())
-				if (g.transform.parent == null && !g.kept) DestroyNow(g);
+				if (g.transform.parent == null && !g.kept && !g.prefab) DestroyNow(g);
 			Application.loadedLevelName = level;
 			BeginScene();
 			try { SceneLoader?.Invoke(level); } finally { EndScene(); }
