@@ -87,18 +87,24 @@ public static class Host
 		Object.Destroy(collider.gameObject);
 	}
 
-	/// <summary>What is on screen: active labels and sprites, GUI text and what OnGUI drew.</summary>
+	/// <summary>What is on screen: active labels, sprites (with their colour where it is not white),
+	/// sliders, the blank objects standing for panels, banners, marks and buttons, GUI text, what
+	/// OnGUI drew, the music and sounds playing, and the frame rate.</summary>
 	public static string Show()
 	{
-		var lines = new List<string> { "scene " + Application.loadedLevelName };
+		var lines = new List<string> { "scene " + Application.loadedLevelName + ", frame rate " + Application.targetFrameRate };
 		lines.AddRange(Object.FindObjectsOfType<UILabel>().Where(l => l.text != "").Select(l => Path(l.transform) + ": " + l.text));
-		lines.AddRange(Object.FindObjectsOfType<UISprite>().Where(s => s.spriteName != "").Select(s => Path(s.transform) + " <" + s.spriteName + ">"));
+		lines.AddRange(Object.FindObjectsOfType<UISprite>().Where(s => s.spriteName != "" || s.color != Color.white)
+			.Select(s => Path(s.transform) + " <" + s.spriteName + ">" + (s.color == Color.white ? "" : " " + s.color)));
+		lines.AddRange(Object.FindObjectsOfType<UISlider>().Select(s => Path(s.transform) + " slider " + s.value.ToString("0.00", CultureInfo.InvariantCulture)));
+		lines.AddRange(Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.GetComponents<Component>().Length == 1).Select(t => Path(t) + " [shown]"));
+		lines.AddRange(Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying).Select(a => Path(a.transform) + " plays" + (a.mute ? " muted" : "")));
 		lines.AddRange(Object.FindObjectsOfType<GUIText>().Select(t => Path(t.transform) + ": " + t.text));
 		lines.AddRange(Engine.GuiText.Select(t => "gui: " + t));
 		return string.Join("\n", lines);
 	}
 
-	static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+	internal static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
 
 	// ---------------------------------------------------------------- building blocks
 

@@ -1,19 +1,18 @@
 // Stand-in for the characters and widgets that are absent from the game's files (the player's
-// controller, an enemy, a star row): it records each message the game sends them, and an enemy can
-// die as the host commands, telling the map manager that gave it its level.
-using System.Collections.Generic;
+// controller, an enemy, a star row): it logs each message the game sends them, with the object's
+// path as `show` prints it and the value, and an enemy can die as the host commands, telling the map
+// manager that gave it its level.
 using UnityEngine;
 
 public class HostActor : MonoBehaviour
 {
-	public Dictionary<string, object> Got;
 	GameObject map;
 
-	void Awake() { Got = new Dictionary<string, object>(); }
-	void Note(string message, object value) { Got[message] = value; }
+	void Note(string message, object value = null) =>
+		Debug.Log(Host.Path(transform) + " " + message + (value is float[] a ? " " + string.Join(" ", a) : value == null ? "" : " " + value));
 
 	void GIVELV(int lv) { Note("GIVELV", lv); }
-	void GIVEOB_(GameObject ob) { map = ob; }
+	void GIVEOB_(GameObject ob) { map = ob; Note("GIVEOB_", ob.name); }
 	void SetStar(int n) { Note("SetStar", n); }
 	void GetDataCritical(int n) { Note("GetDataCritical", n); }
 	void GetDataCritical_Per(int n) { Note("GetDataCritical_Per", n); }
@@ -24,8 +23,8 @@ public class HostActor : MonoBehaviour
 	void SetHp(int hp) { Note("SetHp", hp); }
 	void PotionEat(int heal) { Note("PotionEat", heal); }
 	void GOALPHAGO(int on) { Note("GOALPHAGO", on); }
-	void RollingDash() { Note("RollingDash", true); }
-	void Skill_custom() { Note("Skill_custom", true); }
+	void RollingDash() { Note("RollingDash"); }
+	void Skill_custom() { Note("Skill_custom"); }
 
 	/// <summary>The enemy's death as its own script would report it.</summary>
 	public void Die()

@@ -33,7 +33,16 @@ public abstract class Play
 	protected static T Get<T>() where T : Component => Object.FindObjectOfType<T>();
 	protected static void Do(params string[] commands) { foreach (var c in commands) Host.Do(c); }
 	protected static bool Errors => Engine.Log.Any(l => l.StartsWith("ERROR"));
+	/// <summary>What the last log line of a message gives ("Player GETSPEED" finds "Player GETSPEED 6.06"
+	/// and gives "6.06", "" for a message without a value), or null when none was logged.</summary>
+	protected static string Logged(string message)
+	{
+		var line = Engine.Log.LastOrDefault(l => (l + " ").StartsWith(message + " "));
+		return line?.Substring(Math.Min(line.Length, message.Length + 1));
+	}
+	/// <summary>The lines that `show` prints.</summary>
+	protected static string[] Shown => Host.Show().Split('\n');
 	/// <summary>The texts of the system messages that `show` prints, each on its own message copy's label.</summary>
-	protected static string[] Messages => Host.Show().Split('\n').Where(l => l.Contains("(Clone)/Label_This: "))
+	protected static string[] Messages => Shown.Where(l => l.Contains("(Clone)/Label_This: "))
 		.Select(l => l.Substring(l.IndexOf(": ") + 2)).ToArray();
 }

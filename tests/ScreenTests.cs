@@ -35,7 +35,7 @@ public class StageSelectTests : ScreenPlay
 	}
 
 	static BTN_MS_Castle Castle(int n) => At<BTN_MS_Castle>("BTN_MS_Castle" + n);
-	static object Stars(int n) => Castle(n).StarOb.GetComponent<HostActor>().Got["SetStar"];
+	static string Stars(int n) => Logged("SelectMap_New/UI_CASTLE/BTN_MS_Castle" + n + "/StarOb SetStar");
 
 	[Fact]
 	public void CastlesUnlockByTheBestStageOfTheDifficultyWithStarsBossClearAndPortal()
@@ -46,10 +46,10 @@ public class StageSelectTests : ScreenPlay
 		Keep();
 		PlayerPrefs.SetInt("STAGE", 13);
 		Host.Go("StageSelect");
-		Assert.Equal(3, Stars(0));
+		Assert.Equal("3", Stars(0));
 		Assert.True(Castle(0).OB_CLEAR.activeSelf);
 		Assert.False(Castle(0).OB_BOSS.activeSelf);
-		Assert.Equal(1, Stars(1));
+		Assert.Equal("1", Stars(1));
 		Assert.True(Castle(1).OB_BOSS.activeSelf);
 		Assert.True(Castle(1).OB_PORTAL.activeSelf);
 		Assert.False(Castle(0).OB_PORTAL.activeSelf);
@@ -61,7 +61,7 @@ public class StageSelectTests : ScreenPlay
 		Assert.Equal(2, Sound);
 
 		Do("send SelectMap_New SelectDifficult 1");
-		Assert.Equal(2, Stars(0));
+		Assert.Equal("2", Stars(0));
 		Assert.True(Castle(0).OB_BOSS.activeSelf);
 		Assert.True(Castle(1).OB_LOCK.activeSelf);
 		Assert.False(Castle(1).OB_PORTAL.activeSelf);
@@ -69,7 +69,7 @@ public class StageSelectTests : ScreenPlay
 
 		Do("send SelectMap_New SelectDifficult 2");
 		Assert.True(Castle(3).OB_CLEAR.activeSelf);
-		Assert.Equal(0, Stars(4));
+		Assert.Equal("0", Stars(4));
 		Assert.True(Castle(4).OB_BOSS.activeSelf);
 		Do("click BTN_MS_Castle4");
 		Assert.True(At<BTN_STAGE_N>("BTN_STAGE_N41").OB_FIGHT.activeSelf);
@@ -224,7 +224,7 @@ public class WeaponBagTests : ScreenPlay
 		Assert.True(Weapons.BTN_ADVANCE.activeSelf);
 
 		Do("send Weapon_Script toadvance");
-		Assert.Equal(Rarity(4) + 1, Weapons.Ob_AD_STAR2.GetComponent<HostActor>().Got["SetStar"]);
+		Assert.Equal((Rarity(4) + 1).ToString(), Logged("Weapon_Script/Ob_AD_STAR2 SetStar"));
 		Assert.Equal((mats.mat2_num - 1) + "/" + mats.mat2_num, Weapons.Label_AD_MAT2.text);
 		Assert.Equal((Color.green, Color.red), (Weapons.Label_AD_MAT1.color, Weapons.Label_AD_MAT2.color));
 		Do("send Weapon_Script toadvanceend");

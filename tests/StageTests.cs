@@ -9,7 +9,6 @@ public abstract class StagePlay : Play
 	protected static GameScript Game => Get<GameScript>();
 	protected static Game_Script Hud => Get<Game_Script>();
 	protected static InGame_MapManager Map => Get<InGame_MapManager>();
-	protected static HostActor Player => GameObject.FindWithTag("Player").GetComponent<HostActor>();
 
 	/// <summary>Saves the stage and difficulty as the stage select does and loads that stage's scene.</summary>
 	protected static void Enter(int stage, int difficulty = 0)
@@ -58,14 +57,14 @@ public class StageStartTests : StagePlay
 		defense += defense * shield[1] / 100;
 		float speed = 6f + 6f * (2 * t.Armor[7].SPEED) / 100 + 6f * wing[0] / 100;
 
-		Assert.Equal(new float[] { damage, weapon.ITEM_ATSPEED, hp, defense, weapon.ITEM_ATTACK_RANGE }, (float[])Player.Got["GetDataAbility"]);
-		Assert.Equal(speed, (float)Player.Got["GETSPEED"], 4);
-		Assert.Equal(50 + helmet[2], Player.Got["GetDataCritical"]);
-		Assert.Equal(t.Upgrade[6] + (int)(4 * t.Armor[0].MAGIC) + shield[2], Player.Got["GetDataMC"]);
+		Assert.Equal(string.Join(" ", new float[] { damage, weapon.ITEM_ATSPEED, hp, defense, weapon.ITEM_ATTACK_RANGE }), Logged("Player GetDataAbility"));
+		Assert.Equal(speed, float.Parse(Logged("Player GETSPEED")), 4);
+		Assert.Equal((50 + helmet[2]).ToString(), Logged("Player GetDataCritical"));
+		Assert.Equal((t.Upgrade[6] + (int)(4 * t.Armor[0].MAGIC) + shield[2]).ToString(), Logged("Player GetDataMC"));
 		Assert.Equal(hp + "/" + hp, Game.Label_Hp.text);
 		var enemies = Object.FindObjectsOfType<HostActor>().Where(a => a.name == "Enemy(Clone)").ToArray();
 		Assert.Single(enemies);
-		Assert.Equal(Map.LevelDesign[3].EnemyLv + 30, enemies[0].Got["GIVELV"]);
+		Assert.Equal((Map.LevelDesign[3].EnemyLv + 30).ToString(), Logged("Enemy(Clone) GIVELV"));
 		Assert.Equal("WAVE 1/3", Map.Label_WaveNum.text);
 		Assert.Equal("1-3", Get<Label_Ingame_Stage_>().Label_Stage.text);
 		Assert.Equal(Table.GetLanguageData(99), Get<Label_Ingame_Stage_>().Label_Diffi.text);
@@ -81,7 +80,7 @@ public class StageStartTests : StagePlay
 		for (int d = 0; d < 5; d++)
 		{
 			Enter(20, d);
-			Assert.Equal(Map.LevelDesign[20].EnemyLv + bonus[d], GameObject.Find("Enemy(Clone)").GetComponent<HostActor>().Got["GIVELV"]);
+			Assert.Equal((Map.LevelDesign[20].EnemyLv + bonus[d]).ToString(), Logged("Enemy(Clone) GIVELV"));
 			Assert.Equal(Table.GetLanguageData(names[d]), Get<Label_Ingame_Stage_>().Label_Diffi.text);
 			Assert.Equal("2-10", Get<Label_Ingame_Stage_>().Label_Stage.text);
 		}
@@ -138,7 +137,7 @@ public class WaveAndClearTests : StagePlay
 		Enter(2, 1);
 		Kill(1); Engine.Run(4.1f);
 		Assert.Equal(2, Object.FindObjectsOfType<HostActor>().Count(a => a.name == "Enemy(Clone)"));
-		Assert.Equal(Map.LevelDesign[2].EnemyLv + 10, GameObject.Find("Enemy(Clone)").GetComponent<HostActor>().Got["GIVELV"]);
+		Assert.Equal((Map.LevelDesign[2].EnemyLv + 10).ToString(), Logged("Enemy(Clone) GIVELV"));
 		Kill(1);
 		Assert.Equal("1 / 2", Map.Label_Goal.text);
 		Kill(1); Engine.Run(4.1f);
@@ -214,14 +213,15 @@ public class GameOverTests : StagePlay
 	public void DeathShowsTheDefeatBannerThenTheGameOverPanelAndStopsTheMusic()
 	{
 		Enter(1);
-		Assert.False(Game.UI_OVER_1.activeSelf);
+		Assert.DoesNotContain("GameScript/UI_OVER_1 [shown]", Shown);
 		Do("send GameScript DEATH");
-		Assert.True(Game.UI_OVER_1.activeSelf);
-		Assert.False(Game.UI_OVER.activeSelf || Game.UI_GAME.activeSelf);
-		Assert.True(Get<InGameBgm>().thisaudio.mute);
+		Assert.Contains("GameScript/UI_OVER_1 [shown]", Shown);
+		Assert.DoesNotContain("GameScript/UI_OVER [shown]", Shown);
+		Assert.DoesNotContain("GameScript/UI_GAME [shown]", Shown);
+		Assert.Contains("InGameBgm plays muted", Shown);
 		Engine.Run(3.1f);
-		Assert.True(Game.UI_OVER.activeSelf);
-		Assert.False(Game.UI_OVER_1.activeSelf);
+		Assert.Contains("GameScript/UI_OVER [shown]", Shown);
+		Assert.DoesNotContain("GameScript/UI_OVER_1 [shown]", Shown);
 		Assert.False(Errors);
 	}
 
@@ -304,22 +304,22 @@ public class CombatHudTests : StagePlay
 		Do("send Game_Script Skill_1", "send Game_Script Skill_2", "send Game_Script Skill_3");
 		Engine.Run(0.3f);
 		Assert.True(Exists("Skill_Shield(Clone)") && Exists("Skill_Shield2(Clone)") && Exists("EF_SLASH0(Clone)"));
-		Assert.True(Player.Got.ContainsKey("Skill_custom"));
+		Assert.NotNull(Logged("Player Skill_custom"));
 		Assert.Equal("7", Hud.Label_Coldtime[0].text);
 		Do("send Game_Script Roll");
-		Assert.True(Player.Got.ContainsKey("RollingDash"));
+		Assert.NotNull(Logged("Player RollingDash"));
 
 		Do("send Game_Script Potion");
-		Assert.Equal(GameScript.MAX_HP * Table.table.Upgrade[3] / 100, Player.Got["PotionEat"]);
+		Assert.Equal((GameScript.MAX_HP * Table.table.Upgrade[3] / 100).ToString(), Logged("Player PotionEat"));
 		Assert.Equal(1, Save.PotionHave);
 		Assert.Equal("1", Hud.Label_PotionNum.text);
 
 		Do("send GameScript Button_Autoplay");
 		Assert.Equal(Color.green, Game.Sprite_Auto.color);
-		Assert.Equal(1, Player.Got["GOALPHAGO"]);
+		Assert.Equal("1", Logged("Player GOALPHAGO"));
 		Do("send GameScript Button_Autoplay");
 		Assert.Equal(Color.white, Game.Sprite_Auto.color);
-		Assert.Equal(0, Player.Got["GOALPHAGO"]);
+		Assert.Equal("0", Logged("Player GOALPHAGO"));
 		Assert.Equal(0, PlayerPrefs.GetInt("AUTOPLAY"));
 		Assert.False(Errors);
 	}
@@ -331,7 +331,7 @@ public class CombatHudTests : StagePlay
 		Engine.Run(1.1f); // skill 1 needs 7.5 s, the potion 1 s but none is left
 		Do("send Game_Script Skill_1", "send Game_Script Potion");
 		Engine.Run(0.3f);
-		Assert.False(Player.Got.ContainsKey("Skill_custom") || Player.Got.ContainsKey("PotionEat"));
+		Assert.True(Logged("Player Skill_custom") == null && Logged("Player PotionEat") == null);
 		Assert.False(Exists("Skill_Shield(Clone)"));
 
 		Save.PotionHave = 2;
@@ -342,12 +342,12 @@ public class CombatHudTests : StagePlay
 		Assert.Equal(0, Save.PotionHave);
 
 		Do("send Game_Script Roll");
-		Player.Got.Remove("RollingDash");
+		Engine.Log.Clear();
 		Do("send Game_Script Roll");
-		Assert.False(Player.Got.ContainsKey("RollingDash"));
+		Assert.Null(Logged("Player RollingDash"));
 		Engine.Run(1f);
 		Do("send Game_Script Roll");
-		Assert.True(Player.Got.ContainsKey("RollingDash"));
+		Assert.NotNull(Logged("Player RollingDash"));
 	}
 }
 
