@@ -8,6 +8,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using IgaworksUnityAOS;
+using Prime31;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -21,7 +22,7 @@ public static class Host
 		"ItemGold", "EF_BOX" };
 
 	public const string Help = "commands: load <scene> | send <object> <method> [value] | click <object> | gui <caption> | escape"
-		+ " | wait <seconds> | kill | trigger <object> <tag> | reward <quantity> <rewardkey> | show | quit";
+		+ " | wait <seconds> | kill | drop <item> | trigger <object> <tag> | reward <quantity> <rewardkey> | tapjoy <n> | signout | show | quit";
 
 	public static void Boot()
 	{
@@ -40,9 +41,15 @@ public static class Host
 		Engine.Step();
 	}
 
+	/// <summary>Runs a command; an exception is logged as an error, as Unity logs a script's, and the host goes on.</summary>
 	public static string Do(string line)
 	{
-		var a = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		try { return Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
+		catch (Exception e) { Debug.LogError(e); return ""; }
+	}
+
+	static string Run(string[] a)
+	{
 		if (a.Length == 0) return "";
 		switch (a[0])
 		{
@@ -52,9 +59,18 @@ public static class Host
 		case "gui": Engine.Click(string.Join(" ", a.Skip(1))); break;
 		case "escape": Engine.PressKey(KeyCode.Escape); break;
 		case "wait": Engine.Run(float.Parse(a[1], CultureInfo.InvariantCulture)); return "";
-		case "kill": Object.FindObjectsOfType<HostActor>().First(e => e.name.StartsWith("Enemy")).Die(); break;
+		case "kill": Enemy().Die(); break;
+		case "drop": Enemy().Drop(int.Parse(a[1])); break;
 		case "trigger": Trigger(a[1], a[2]); break;
-		case "reward": IgaworksUnityPluginAOS.OnGetRewardInfo("campaign", "offerwall", a[1], "cv", a[2]); break;
+		case "reward": // the ad network holds the reward, then the player closes the offerwall
+			IgaworksUnityPluginAOS.pendingRewards.Add(new[] { "campaign", "offerwall", a[1], "cv", a[2] });
+			IgaworksUnityPluginAOS.OnClosedOfferwallPage();
+			break;
+		case "tapjoy": // the player earns on Tapjoy; the SDK's balance answer reaches the game
+			Tapjoy.balance += int.Parse(a[1]);
+			Send("Tapjoy_Script", "GetGold", Tapjoy.balance);
+			break;
+		case "signout": PlayGameServices.signedIn = false; Debug.Log("PlayGameServices signed out"); break;
 		case "show": return Show();
 		default: return Help;
 		}
@@ -62,6 +78,8 @@ public static class Host
 		Engine.Step();
 		return "";
 	}
+
+	static HostActor Enemy() => Object.FindObjectsOfType<HostActor>().First(e => e.name.StartsWith("Enemy"));
 
 	static object Value(string s)
 	{
@@ -492,6 +510,14 @@ public static class Host
 		ads.PersentAD = 100;
 		ads.AD_ID = "ingame-video";
 		Fill(ads);
+		// The clear panel holds its results, its Next button and the free-gold button.
+		foreach (var g in new[] { game.NextBtn, game.Ob_Event, game.Ob_Bonus, ads.FREEGOLDOB }.Concat(game.OB_C_GETITEM))
+			g.transform.SetParent(game.UI_CLEAR.transform);
+		for (int i = 0; i < game.OB_C_GETITEM.Length; i++)
+		{
+			game.Label_C_GETITEM[i].transform.SetParent(game.OB_C_GETITEM[i].transform);
+			game.Sprite_C_GETITEM[i].transform.SetParent(game.OB_C_GETITEM[i].transform);
+		}
 		Add<BGM_SET>().STATE_BGM_ = BGM_SET.State_BGM.TOGAME;
 		Add<Hide_Banner>();
 	}

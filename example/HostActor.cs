@@ -1,6 +1,6 @@
 // Stand-in for the characters and widgets that are absent from the game's files (the player's
 // controller, an enemy, a star row): it logs each message the game sends them, with the object's
-// path as `show` prints it and the value, and an enemy can die as the host commands, telling the map
+// path as `show` prints it and the value, and an enemy can drop an item and die as the host commands, telling the map
 // manager that gave it its level.
 using UnityEngine;
 
@@ -25,6 +25,13 @@ public class HostActor : MonoBehaviour
 	void GOALPHAGO(int on) { Note("GOALPHAGO", on); }
 	void RollingDash() { Note("RollingDash"); }
 	void Skill_custom() { Note("Skill_custom"); }
+
+	/// <summary>The enemy's drop where it stands, as its own script would send it.</summary>
+	public void Drop(int item)
+	{
+		var p = transform.position;
+		map.SendMessage("OutItemMake", new float[] { p.x, p.y, p.z, item });
+	}
 
 	/// <summary>The enemy's death as its own script would report it.</summary>
 	public void Die()

@@ -19,6 +19,8 @@ namespace IgaworksUnityAOS
 		public static string userId;
 		public static int offerwallOpens;
 		public static List<string> givenRewardKeys = new List<string>();
+		/// <summary>Rewards the ad network holds (campaign key, name, quantity, cv, reward key) until the game reports one given.</summary>
+		public static List<string[]> pendingRewards = new List<string[]>();
 		public static List<string> firstTimeExperiences = new List<string>();
 
 		public static void InitPlugin() { initialized = true; Debug.Log("IGAW InitPlugin"); }
@@ -27,7 +29,7 @@ namespace IgaworksUnityAOS
 		{
 			OnClosedOfferwallPage = null; OnGetRewardInfo = null; OnDidGiveRewardItemRequestResult = null;
 			initialized = sessionStarted = liveOpsInitialized = false; userId = null; offerwallOpens = 0;
-			givenRewardKeys.Clear(); firstTimeExperiences.Clear();
+			givenRewardKeys.Clear(); firstTimeExperiences.Clear(); pendingRewards.Clear();
 		}
 
 		public static class Common
@@ -36,10 +38,18 @@ namespace IgaworksUnityAOS
 			public static void startSession() { sessionStarted = true; Debug.Log("IGAW startSession"); }
 			public static void setUserId(string id) { userId = id; Debug.Log("IGAW setUserId " + id); }
 			public static void setClientRewardEventListener() { Debug.Log("IGAW setClientRewardEventListener"); }
-			public static void getClientPendingRewardItems() { Debug.Log("IGAW getClientPendingRewardItems"); }
+			public static void getClientPendingRewardItems()
+			{
+				Debug.Log("IGAW getClientPendingRewardItems");
+				// Each reward comes as a call of its own: an exception in one is logged and the others still come.
+				foreach (var r in pendingRewards.ToArray())
+					try { OnGetRewardInfo?.Invoke(r[0], r[1], r[2], r[3], r[4]); }
+					catch (System.Exception e) { Debug.LogError(e); }
+			}
 			public static void didGiveRewardItem(string cv, string rewardkey)
 			{
 				givenRewardKeys.Add(rewardkey);
+				pendingRewards.RemoveAll(r => r[4] == rewardkey);
 				if (OnDidGiveRewardItemRequestResult != null) OnDidGiveRewardItemRequestResult(true, rewardkey);
 			}
 		}

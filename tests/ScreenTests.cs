@@ -574,11 +574,10 @@ public class FreeGemTests : ScreenPlay
 	public void TapjoyGemsSpendTheTapjoyBalanceAndItsOfferwallShowsWhenReady()
 	{
 		Engine.Run(0.5f);
-		Tapjoy.balance = 30;
-		Do("send Tapjoy_Script GetGold 30");
+		Do("tapjoy 30");
 		Assert.Equal((30, 0), (Save.gem, Tapjoy.balance));
 		Assert.Contains("GET 30 GEM", Messages);
-		Do("wait 2.5", "send Tapjoy_Script GetGold 0");
+		Do("wait 2.5", "tapjoy 0");
 		Assert.Equal(30, Save.gem);
 		Assert.Empty(Messages);
 
@@ -625,13 +624,11 @@ public class SocialTests : ScreenPlay
 	[Fact]
 	public void SignedOutTheButtonsOnlySignInAndAchievementsAreDropped()
 	{
-		PlayGameServices.signedIn = false;
-		Do("send SocialManager AchieveEnd 5", "send WORLDSCORE showleaderboard");
+		Do("signout", "send SocialManager AchieveEnd 5", "send WORLDSCORE showleaderboard");
 		Assert.Empty(PlayGameServices.achievements);
 		Assert.Empty(PlayGameServices.shown);
 		Assert.True(PlayGameServices.isSignedIn());
-		PlayGameServices.signedIn = false;
-		Do("send SocialManager ShowRanking 4");
+		Do("signout", "send SocialManager ShowRanking 4");
 		Assert.Empty(PlayGameServices.shown);
 		Do("send SocialManager ShowRanking 4", "send SocialManager AchieveEnd 5");
 		Assert.Equal(new[] { "YOUR_LEADERBOARD_ID_7" }, PlayGameServices.shown);

@@ -31,7 +31,7 @@ public abstract class StagePlay : Play
 
 	protected static string[] Sounds(Component c) => c.GetComponent<AudioSource>().OneShots.Select(s => s.name).ToArray();
 	protected static bool Exists(string name) => GameObject.Find(name) != null;
-	protected static void Drop(int item) => Host.Send("InGame_MapManager", "OutItemMake", new float[] { 0, 0, 0, item });
+	protected static void Drop(int item) => Do("drop " + item);
 }
 
 public class StageStartTests : StagePlay
@@ -113,10 +113,10 @@ public class WaveAndClearTests : StagePlay
 		Assert.False(Game.UI_CLEAR.activeSelf);
 		Engine.Run(5f);
 
-		Assert.True(Game.UI_CLEAR.activeSelf);
+		Assert.Contains("GameScript/UI_CLEAR [shown]", Shown);
 		Assert.Equal("STAGE 1 CLEAR", Game.Label_C_StageNum.text);
-		Assert.True(Game.OB_C_GETITEM[0].activeSelf);
-		Assert.Equal("m_1", Game.Sprite_C_GETITEM[0].spriteName);
+		Assert.Contains("GameScript/UI_CLEAR/OB_C_GETITEM0/Sprite_C_GETITEM0 <m_1>", Shown);
+		Assert.DoesNotContain("GameScript/UI_CLEAR/OB_C_GETITEM1/Sprite_C_GETITEM1 <m_0>", Shown);
 		int goldBonus = 250 * Table.table.Upgrade[4] / 100, expBonus = 100 * Table.table.Upgrade[5] / 100;
 		Assert.Equal("+" + goldBonus, Game.Label_C_B_GOLD.text);
 		var saved = Saved;
@@ -126,7 +126,7 @@ public class WaveAndClearTests : StagePlay
 		Assert.Equal(1, saved.Maxstageclear);
 		Assert.Equal(1, PlayGameServices.scores["YOUR_LEADERBOARD_ID_1"]);
 		Assert.Contains("YOUR_ACHIEVEMENT_ID_5", PlayGameServices.achievements);
-		Assert.True(Game.NextBtn.activeSelf);
+		Assert.Contains("GameScript/UI_CLEAR/NextBtn [shown]", Shown);
 		Assert.False(Game.Ob_Event.activeSelf);
 		Assert.False(Errors);
 	}
@@ -463,16 +463,16 @@ public class DoubleRewardTests : StagePlay
 	public void AFinishedAdPaysTheStagesBaseRewardAgain()
 	{
 		Enter(1);
-		var ads = Get<UnityAds_InGame>();
-		Assert.True(ads.FREEGOLDOB.activeSelf);
+		Assert.DoesNotContain("GameScript/UI_CLEAR/FREEGOLDOB [shown]", Shown);
 		Do("send InGame_MapManager GETGOLD 250", "send InGame_MapManager GETEXP 40");
 		Drop(5);
 		Engine.Run(1.6f);
 		Do("trigger Item5(Clone) ItemEatBox");
 		ClearStage();
 		int gold = Save.gold, exp = Save.playerExp;
+		Assert.Contains("GameScript/UI_CLEAR/FREEGOLDOB [shown]", Shown);
 		Do("send UnityAds_InGame ViewViedeo");
-		Assert.False(ads.FREEGOLDOB.activeSelf);
+		Assert.DoesNotContain("GameScript/UI_CLEAR/FREEGOLDOB [shown]", Shown);
 		var saved = Saved;
 		Assert.Equal(gold + 250, saved.gold);
 		Assert.Equal(exp + 40, saved.playerExp);
