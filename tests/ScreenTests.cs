@@ -667,22 +667,23 @@ public class NavigationTests : ScreenPlay
 	[Fact]
 	public void LobbyAndGameMusicPlayInTurnAndTheMutePrefSilencesThem()
 	{
-		var bgm = BGM_MANAGER.instance;
-		Assert.True(bgm.BGM_LOBBY.isPlaying && !bgm.BGM_LOBBY.mute);
-		Assert.True(bgm.BGM_GAME.mute);
+		string[] Playing() => Shown.Where(l => l.EndsWith(" plays")).ToArray();
+		Assert.Equal(new[] { "DontDestroyOnload/BGM_MANAGER/BGM_LOBBY plays" }, Playing());
 		PlayerPrefs.SetInt("STAGE", 1);
 		Host.Go("InGame_1");
 		Assert.Equal(1, PlayerPrefs.GetInt("bgm"));
-		Assert.True(bgm.BGM_GAME.isPlaying && !bgm.BGM_GAME.mute);
-		Assert.True(bgm.BGM_LOBBY.mute);
+		Assert.Equal(new[] { "InGameBgm plays" }, Playing());
+		Do("send GameScript DEATH");
+		Assert.Empty(Playing());
 
 		PlayerPrefs.SetInt("bgmoff", 1);
 		Host.Go("InGame_1");
-		Assert.True(bgm.BGM_GAME.mute);
-		Assert.True(Get<InGameBgm>().thisaudio.mute);
+		Assert.Empty(Playing());
+		Assert.Contains("InGameBgm plays muted", Shown);
 		Host.Go("Lobby");
 		Assert.Equal(0, PlayerPrefs.GetInt("bgm"));
-		Assert.True(bgm.BGM_LOBBY.mute);
+		Assert.Empty(Playing());
+		Assert.Contains("DontDestroyOnload/BGM_MANAGER/BGM_LOBBY plays muted", Shown);
 	}
 }
 

@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Lobby music while pref "bgm" is 0, game music while it is 1; muted while "bgmoff" is set.
+/// Lobby music while pref "bgm" is 0, muted while "bgmoff" is set. In game ("bgm" 1) the lobby
+/// music is silenced and the stage's InGameBgm plays.
 /// </summary>
 public class BGM_MANAGER : MonoBehaviour
 {
 	public static BGM_MANAGER instance;
 
 	public AudioSource BGM_LOBBY;
-	public AudioSource BGM_GAME;
 
 	void Awake()
 	{
@@ -17,19 +17,13 @@ public class BGM_MANAGER : MonoBehaviour
 
 	public void SetBgm()
 	{
-		AudioSource thisaudio;
-		if (PlayerPrefs.GetInt("bgm") == 0)
-		{
-			BGM_GAME.mute = true;
-			thisaudio = BGM_LOBBY;
-		}
-		else
+		if (PlayerPrefs.GetInt("bgm") != 0)
 		{
 			BGM_LOBBY.mute = true;
-			thisaudio = BGM_GAME;
+			return;
 		}
 
-		thisaudio.Play();
-		thisaudio.mute = PlayerPrefs.GetInt("bgmoff") != 0;
+		BGM_LOBBY.Play();
+		BGM_LOBBY.mute = PlayerPrefs.GetInt("bgmoff") != 0;
 	}
 }
