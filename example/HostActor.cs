@@ -1,7 +1,7 @@
 // Stand-in for the characters and widgets that are absent from the game's files (the player's
 // controller, an enemy, a star row): it logs each message the game sends them, with the object's
-// path as `show` prints it and the value, and an enemy can drop an item and die as the host commands, telling the map
-// manager that gave it its level.
+// path as `show` prints it and the value, and an enemy can drop an item and die as the host
+// commands, telling the map manager that gave it its level.
 using UnityEngine;
 
 public class HostActor : MonoBehaviour
