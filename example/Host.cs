@@ -105,15 +105,17 @@ public static class Host
 		Object.Destroy(collider.gameObject);
 	}
 
-	/// <summary>What is on screen: active labels, sprites (with their colour where it is not white),
+	/// <summary>What is on screen: active labels, sprites (with their colour where it is not white and
+	/// their fill where it is under 1),
 	/// sliders, the blank objects standing for panels, banners, marks and buttons, GUI text, what
 	/// OnGUI drew, the music and sounds playing, and the frame rate.</summary>
 	public static string Show()
 	{
 		var lines = new List<string> { "scene " + Application.loadedLevelName + ", frame rate " + Application.targetFrameRate };
 		lines.AddRange(Object.FindObjectsOfType<UILabel>().Where(l => l.text != "").Select(l => Path(l.transform) + ": " + l.text));
-		lines.AddRange(Object.FindObjectsOfType<UISprite>().Where(s => s.spriteName != "" || s.color != Color.white)
-			.Select(s => Path(s.transform) + " <" + s.spriteName + ">" + (s.color == Color.white ? "" : " " + s.color)));
+		lines.AddRange(Object.FindObjectsOfType<UISprite>().Where(s => s.spriteName != "" || s.color != Color.white || s.fillAmount < 1)
+			.Select(s => Path(s.transform) + " <" + s.spriteName + ">" + (s.color == Color.white ? "" : " " + s.color)
+				+ (s.fillAmount < 1 ? " fill " + s.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "")));
 		lines.AddRange(Object.FindObjectsOfType<UISlider>().Select(s => Path(s.transform) + " slider " + s.value.ToString("0.00", CultureInfo.InvariantCulture)));
 		lines.AddRange(Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.GetComponents<Component>().Length == 1).Select(t => Path(t) + " [shown]"));
 		lines.AddRange(Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying).Select(a => Path(a.transform) + " plays" + (a.mute ? " muted" : "")));

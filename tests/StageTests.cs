@@ -306,6 +306,7 @@ public class CombatHudTests : StagePlay
 		Assert.True(Exists("Skill_Shield(Clone)") && Exists("Skill_Shield2(Clone)") && Exists("EF_SLASH0(Clone)"));
 		Assert.NotNull(Logged("Player Skill_custom"));
 		Assert.Equal("7", Hud.Label_Coldtime[0].text);
+		Assert.Contains(Shown, l => l.StartsWith("Game_Script/Sprite_Bar_Skill0 <> fill 0.0"));
 		Do("send Game_Script Roll");
 		Assert.NotNull(Logged("Player RollingDash"));
 
@@ -321,6 +322,8 @@ public class CombatHudTests : StagePlay
 		Assert.Equal(Color.white, Game.Sprite_Auto.color);
 		Assert.Equal("0", Logged("Player GOALPHAGO"));
 		Assert.Equal(0, PlayerPrefs.GetInt("AUTOPLAY"));
+		Engine.Run(7.5f);
+		Assert.DoesNotContain(Shown, l => l.StartsWith("Game_Script/Sprite_Bar_Skill0"));
 		Assert.False(Errors);
 	}
 

@@ -113,6 +113,7 @@ public class Game_Script : MonoBehaviour {
 		for(int n = 0; n < 4; n++){
 			float ui_skill = (float)Float_Skill_Stream[n] / (float)Float_Skill[n];
 			int ui_skill_cold = (int)(Float_Skill[n] - Float_Skill_Stream[n]);
+			Sprite_Bar_Skill[n].fillAmount = ui_skill;
 			
 			if(ui_skill_cold == 0){
 				Label_Coldtime[n].text = "";
