@@ -412,6 +412,8 @@ public class SkinPanelTests : ScreenPlay
 		Host.Go("Equipment");
 		var panel = Get<Skin_ScirptBox>();
 		var skin = Model.GetComponent<Skin_Set_Player>();
+		Assert.Contains("Skin_ScirptBox/BTN_EQUIPED [shown]", Shown); // a new save's Novice is owned
+		Assert.DoesNotContain("Skin_ScirptBox/BTN_BUY [shown]", Shown);
 		Do("click UIButtonMessageSkin2");
 		Assert.Same(skin.PlayerSkin[2], skin.PlayerObRender[0].material);
 		Assert.Equal(Table.refSkin[3].SKIN_NAME, panel.Label_SkinName.text);

@@ -52,7 +52,6 @@ public class Skin_ScirptBox : MonoBehaviour {
 		instance = this;
 		// GetInt returns 0 when the key is missing, so skin 0 is the default.
 		State_Skin = PlayerPrefs.GetInt("Skin");
-		setskin(State_Skin);
 		
 		
 		// Skin 0 is always granted owned, so the default equipped skin never shows as purchasable.
@@ -61,6 +60,7 @@ public class Skin_ScirptBox : MonoBehaviour {
 			Singleton<DataManager>.Instance.gameData.SkinHave[0] = true;
 			Singleton<DataManager>.Instance.SaveData();
 		}
+		setskin(State_Skin);
 
 	}
 	
