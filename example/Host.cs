@@ -464,11 +464,11 @@ public static class Host
 		Fill(effects, 12);
 
 		var items = Add<InGame_ItemManager>();
-		items.ItemObject = Prefabs("Item", 8, (g, i) =>
+		items.ItemObject = Prefabs("Item", 13, (g, i) => // gold 1/10/100, then materials 1 to 10
 		{
 			var box = g.AddComponent<Item_Box>();
 			box.ItemType = i < 3 ? 0 : 1;
-			box.ItemNum = i < 3 ? i : i - 3;
+			box.ItemNum = i < 3 ? i : i - 2;
 			box.timer = 0.2f;
 		});
 		items.SkillObject = new[] {

@@ -99,9 +99,9 @@ public class WaveAndClearTests : StagePlay
 		Enter(1);
 		Assert.False(Game.UI_CLEAR_1.activeSelf);
 		Do("send InGame_MapManager GETGOLD 250", "send InGame_MapManager GETEXP 100");
-		Drop(4); // a material (kind 1)
+		Drop(3); Drop(12); // materials 1 and 10
 		Engine.Run(1.6f);
-		Do("trigger Item4(Clone) ItemEatBox");
+		Do("trigger Item3(Clone) ItemEatBox", "trigger Item12(Clone) ItemEatBox");
 		Kill(1);
 		Engine.Run(2.1f);
 		Assert.Contains("2 " + Table.GetLanguageData(170), Messages);
@@ -115,14 +115,16 @@ public class WaveAndClearTests : StagePlay
 
 		Assert.Contains("GameScript/UI_CLEAR [shown]", Shown);
 		Assert.Equal("STAGE 1 CLEAR", Game.Label_C_StageNum.text);
-		Assert.Contains("GameScript/UI_CLEAR/OB_C_GETITEM0/Sprite_C_GETITEM0 <m_1>", Shown);
-		Assert.DoesNotContain("GameScript/UI_CLEAR/OB_C_GETITEM1/Sprite_C_GETITEM1 <m_0>", Shown);
+		Assert.Contains("GameScript/UI_CLEAR/OB_C_GETITEM0/Sprite_C_GETITEM0 <m_10>", Shown);
+		Assert.Contains("GameScript/UI_CLEAR/OB_C_GETITEM1/Sprite_C_GETITEM1 <m_1>", Shown);
+		Assert.DoesNotContain("GameScript/UI_CLEAR/OB_C_GETITEM2/Sprite_C_GETITEM2 <m_0>", Shown);
 		int goldBonus = 250 * Table.table.Upgrade[4] / 100, expBonus = 100 * Table.table.Upgrade[5] / 100;
 		Assert.Equal("+" + goldBonus, Game.Label_C_B_GOLD.text);
 		var saved = Saved;
 		Assert.Equal(250 + goldBonus, saved.gold);
 		Assert.Equal(100 + expBonus, saved.playerExp);
 		Assert.Equal(1, saved.material[1]);
+		Assert.Equal(1, saved.material[10]);
 		Assert.Equal(1, saved.Maxstageclear);
 		Assert.Equal(1, PlayGameServices.scores["YOUR_LEADERBOARD_ID_1"]);
 		Assert.Contains("YOUR_ACHIEVEMENT_ID_5", PlayGameServices.achievements);
@@ -387,8 +389,8 @@ public class PickupAndProcTests : StagePlay
 
 		foreach (var item in new[] { "Item0", "Item1", "Item2", "Item3", "Item4" }) Do("trigger " + item + "(Clone) ItemEatBox");
 		Assert.Equal(111, GameScript.GetGold);
-		Assert.Equal(1, Game.GETITEM_[0]);
 		Assert.Equal(1, Game.GETITEM_[1]);
+		Assert.Equal(1, Game.GETITEM_[2]);
 		var sounds = Sounds(Get<IngameEffectManager>());
 		Assert.Equal(3, sounds.Count(s => s == "SFX_EF5"));
 		Assert.Equal(2, sounds.Count(s => s == "SFX_EF6"));
@@ -479,7 +481,7 @@ public class DoubleRewardTests : StagePlay
 		var saved = Saved;
 		Assert.Equal(gold + 250, saved.gold);
 		Assert.Equal(exp + 40, saved.playerExp);
-		Assert.Equal(2, saved.material[2]);
+		Assert.Equal(2, saved.material[3]);
 		Assert.Contains("SFX1", Sounds(EffectManager.instance));
 		Assert.False(Errors);
 	}
