@@ -59,6 +59,9 @@ public class StageSelectTests : ScreenPlay
 		Do("click BTN_MS_Castle2");
 		Assert.Equal(1, Get<SelectMap_New>().MAPNUM);
 		Assert.Equal(2, Sound);
+		Do("click BTN_MS_Castle0"); // the portal moves to the castle picked
+		Assert.Contains("SelectMap_New/UI_CASTLE/BTN_MS_Castle0/OB_PORTAL [shown]", Shown);
+		Assert.DoesNotContain("SelectMap_New/UI_CASTLE/BTN_MS_Castle1/OB_PORTAL [shown]", Shown);
 
 		Do("send SelectMap_New SelectDifficult 1");
 		Assert.Equal("2", Stars(0));

@@ -50,6 +50,8 @@ public class SelectMap_New : MonoBehaviour
 	{
 		EffectManager.instance.AudioPlay(0);
 		MAPNUM = castlenum;
+		UI_CASTLE.SetActive(false);
+		UI_CASTLE.SetActive(true);
 		SetUI();
 	}
 
