@@ -383,6 +383,11 @@ public class CostumePanelTests : ScreenPlay
 		Assert.Equal(Db.DataGet_HelmetPrice(2) - 1, Save.Gold_Key);
 		Assert.False(Save.HelmetHave[2]);
 		Assert.Equal((int)AUDIOFILE.SOUND_CANCEL, Sound);
+		Table.refHelmet[4].SHIELD_BUYTYPE = (int)SHOP_BUYTYPE.ARENA; // an arena prize, after one sold for gold keys
+		try { Do("click BTN_HELMET3"); }
+		finally { Table.refHelmet[4].SHIELD_BUYTYPE = (int)SHOP_BUYTYPE.NONOTHER; }
+		Assert.Contains("Helmet_ScirptBox/BTN_LOCKED [shown]", Shown);
+		Assert.DoesNotContain("Helmet_ScirptBox/BTN_BUY [shown]", Shown);
 		Do("click BTN_HELMET12");
 		Assert.Equal((int)SHOP_BUYTYPE.NOTHERCLOSED, Table.refHelmet[13].SHIELD_BUYTYPE);
 		Assert.True(helmet.BTN_LOCKED.activeSelf);

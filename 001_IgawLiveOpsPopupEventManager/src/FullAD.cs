@@ -19,9 +19,9 @@ public class FullAD : MonoBehaviour
 			ActiveAds = false;
 			PlayerPrefs.SetInt("FIRSTADMOB",1);
 		}else{
-			// Range(0,100) yields 0..99, so a PersentAds of 30 passes on 31 of 100 rolls.
+			// Range(0,100) yields 0..99, so a PersentAds of 30 passes on 30 of 100 rolls.
 			int _RandomNum = Random.Range(0,100);
-			if(_RandomNum <= PersentAds)
+			if(_RandomNum < PersentAds)
 			{
 				ActiveAds = true;
 			}else{

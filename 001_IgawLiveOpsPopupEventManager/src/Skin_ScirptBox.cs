@@ -96,13 +96,13 @@ public class Skin_ScirptBox : MonoBehaviour {
 				BTN_EQUIP.SetActive(true);
 			}
 		}else{
-			// ARENA, LEVELX and ANI leave BTN_BUY and BTN_LOCKED unchanged.
+			// ARENA, LEVELX and ANI are not bought in the shop: they lock as NOTHERCLOSED does.
 			switch(get_buy_typ)
 			{
 			case (int)SHOP_BUYTYPE.NONOTHER: BTN_BUY.SetActive(true); BTN_LOCKED.SetActive(false); break;
-			case (int)SHOP_BUYTYPE.ARENA: break;
-			case (int)SHOP_BUYTYPE.LEVELX : break;
-			case (int)SHOP_BUYTYPE.ANI : break;
+			case (int)SHOP_BUYTYPE.ARENA:
+			case (int)SHOP_BUYTYPE.LEVELX :
+			case (int)SHOP_BUYTYPE.ANI :
 			case (int)SHOP_BUYTYPE.NOTHERCLOSED : BTN_BUY.SetActive(false); BTN_LOCKED.SetActive(true); break;
 			case (int)SHOP_BUYTYPE.ETC : BTN_BUY.SetActive(false); BTN_LOCKED.SetActive(true); break;
 			
