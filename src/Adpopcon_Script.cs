@@ -18,7 +18,7 @@ public class Adpopcon_Script : MonoBehaviour
 		Singleton<DataManager>.Instance.SaveData();
 		RewardManager.instance.GetData("FREE GEM : +"+getgoldint);
 		DebugManager.instance.GetData("FREE GEM : +"+getgoldint);
-		EffectManager.instance.AudioPlay(1);
+		EffectManager.instance.AudioPlay(AUDIOFILE.SOUND_SYSTEM);
 		string m = "GET "+getgoldint+" GEM";
 		EffectManager.instance.SystemMessage(m,1);
 	}

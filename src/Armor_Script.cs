@@ -144,56 +144,56 @@ public class Armor_Script : MonoBehaviour
 	/// </summary>
 	private void toright_skin ()
 	{
-		EffectManager.instance.AudioPlay ( 0 );
+		EffectManager.instance.AudioPlay ( AUDIOFILE.BTN_SOUND );
 		Skin_Inven_Num++;
 		SetUI_Inven_All ();
 	}
 	
 	private void toleft_skin ()
 	{
-		EffectManager.instance.AudioPlay ( 0 );
+		EffectManager.instance.AudioPlay ( AUDIOFILE.BTN_SOUND );
 		Skin_Inven_Num--;
 		SetUI_Inven_All ();
 	}
 	
 	private void toright_sd ()
 	{
-		EffectManager.instance.AudioPlay ( 0 );
+		EffectManager.instance.AudioPlay ( AUDIOFILE.BTN_SOUND );
 		Sd_Inven_Num++;
 		SetUI_Inven_All ();
 	}
 	
 	private void toleft_sd ()
 	{
-		EffectManager.instance.AudioPlay ( 0 );
+		EffectManager.instance.AudioPlay ( AUDIOFILE.BTN_SOUND );
 		Sd_Inven_Num--;
 		SetUI_Inven_All ();
 	}
 	
 	private void toright_hel ()
 	{
-		EffectManager.instance.AudioPlay ( 0 );
+		EffectManager.instance.AudioPlay ( AUDIOFILE.BTN_SOUND );
 		Hel_Inven_Num++;
 		SetUI_Inven_All ();
 	}
 	
 	private void toleft_hel ()
 	{
-		EffectManager.instance.AudioPlay ( 0 );
+		EffectManager.instance.AudioPlay ( AUDIOFILE.BTN_SOUND );
 		Hel_Inven_Num--;
 		SetUI_Inven_All ();
 	}
 	
 	private void toright_wing ()
 	{
-		EffectManager.instance.AudioPlay ( 0 );
+		EffectManager.instance.AudioPlay ( AUDIOFILE.BTN_SOUND );
 		Wing_Inven_Num++;
 		SetUI_Inven_All ();
 	}
 	
 	private void toleft_wing ()
 	{
-		EffectManager.instance.AudioPlay ( 0 );
+		EffectManager.instance.AudioPlay ( AUDIOFILE.BTN_SOUND );
 		Wing_Inven_Num--;
 		SetUI_Inven_All ();
 	}
@@ -277,7 +277,7 @@ public class Armor_Script : MonoBehaviour
 	
 	private void toinven ( int getint_ )
 	{
-		EffectManager.instance.AudioPlay ( 0 );
+		EffectManager.instance.AudioPlay ( AUDIOFILE.BTN_SOUND );
 		Inven_State = getint_;
 		SetUI_Inven ();
 	}
@@ -286,7 +286,7 @@ public class Armor_Script : MonoBehaviour
 	{
 		Armor_State = i;
 		SetUI ();
-		EffectManager.instance.AudioPlay ( 0 );
+		EffectManager.instance.AudioPlay ( AUDIOFILE.BTN_SOUND );
 	}
 	
 	/// <summary>
@@ -416,7 +416,7 @@ public class Armor_Script : MonoBehaviour
 			StartCoroutine ( "WaitMsg_Upgrade" );
 			UIEF_A_Script.instance.Make_EF_Box ( 0 );
 		} else {
-			EffectManager.instance.AudioPlay ( 2 );
+			EffectManager.instance.AudioPlay ( AUDIOFILE.SOUND_CANCEL );
 			EffectManager.instance.MakeNotenough ( 0 );
 		}
 	}

@@ -169,7 +169,7 @@ public class BTN_MS_Castle : MonoBehaviour
 			{Send();}
 			else
 			{
-				EffectManager.instance.AudioPlay(2); 
+				EffectManager.instance.AudioPlay(AUDIOFILE.SOUND_CANCEL); 
 				
 				
 			}

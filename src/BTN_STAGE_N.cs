@@ -139,7 +139,7 @@ public class BTN_STAGE_N : MonoBehaviour
 			{Send();}
 			else
 			{
-				EffectManager.instance.AudioPlay(2); 
+				EffectManager.instance.AudioPlay(AUDIOFILE.SOUND_CANCEL); 
 				
 				
 			}

@@ -6,7 +6,7 @@ public class Button_ToScene : MonoBehaviour
 
 	void OnClick()
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
 		// NEXTSCENE must name a scene included in the build settings.
 		Application.LoadLevel(NEXTSCENE);
 	}

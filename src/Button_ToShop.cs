@@ -30,7 +30,7 @@ public class Button_ToShop : MonoBehaviour
 			PlayerPrefs.SetInt("SHOP",3);
 			break;
 		}
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
 		Application.LoadLevel("4_Shop");
 	}
 }

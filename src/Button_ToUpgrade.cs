@@ -31,7 +31,7 @@ public class Button_ToUpgrade : MonoBehaviour
 			PlayerPrefs.SetInt("UPGRADE",3);
 			break;
 		}
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
 		Application.LoadLevel("11_Upgrade");
 	}
 }

@@ -303,13 +303,13 @@ public class Craft_Script : MonoBehaviour {
 			Inven_State = Inven_State_Selected;
 			SetUI();
 			CheckCraft();
-			EffectManager.instance.AudioPlay(1);
+			EffectManager.instance.AudioPlay(AUDIOFILE.SOUND_SYSTEM);
 			string msg = DataTableManager.Instance.GetLanguageData(199);
 			EffectManager.instance.SystemMessage(msg,1);
 		}
 		else
 		{
-			EffectManager.instance.AudioPlay(2);
+			EffectManager.instance.AudioPlay(AUDIOFILE.SOUND_CANCEL);
 			string msg = DataTableManager.Instance.GetLanguageData(158);
 			EffectManager.instance.SystemMessage(msg,2);
 		}

@@ -19,9 +19,9 @@ public class Custume_Set_Player : MonoBehaviour
 		int Skin_1 = PlayerPrefs.GetInt ( "Skin_1" );
 		int Skin_2 = PlayerPrefs.GetInt ( "Skin_2" );
 		int Skin_3 = PlayerPrefs.GetInt ( "Skin_3" );
-		Ob_SkinOb [0].SendMessage ( "SetCust", Skin_1, SendMessageOptions.RequireReceiver );
-		Ob_SkinOb [1].SendMessage ( "SetCust", Skin_2, SendMessageOptions.RequireReceiver );
-		Ob_SkinOb [2].SendMessage ( "SetCust", Skin_3, SendMessageOptions.RequireReceiver );
+		Ob_SkinOb [( int )ITEMMODEL.SHIELD].SendMessage ( "SetCust", Skin_1, SendMessageOptions.RequireReceiver );
+		Ob_SkinOb [( int )ITEMMODEL.HELMET].SendMessage ( "SetCust", Skin_2, SendMessageOptions.RequireReceiver );
+		Ob_SkinOb [( int )ITEMMODEL.WING].SendMessage ( "SetCust", Skin_3, SendMessageOptions.RequireReceiver );
 	}
 	
 	/// <summary>

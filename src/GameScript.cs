@@ -633,7 +633,7 @@ public class GameScript : MonoBehaviour {
 	
 	void torank(){
 		SocialManager.instance.ShowRanking(PlayerPrefs.GetInt("DIFFICULT"));
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
 	}
 	
 	/// <summary>
@@ -649,7 +649,7 @@ public class GameScript : MonoBehaviour {
 		Singleton<DataManager>.Instance.gameData.playerExp += GetExp;
 		Singleton<DataManager>.Instance.gameData.gold += GetGold;
 		Singleton<DataManager>.Instance.SaveData();
-		EffectManager.instance.AudioPlay(1);
+		EffectManager.instance.AudioPlay(AUDIOFILE.SOUND_SYSTEM);
 	}
 	
 	/////////////////////////////////////////////////////

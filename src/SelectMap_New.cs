@@ -48,7 +48,7 @@ public class SelectMap_New : MonoBehaviour
 
 	void SelectCastle(int castlenum)
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
 		MAPNUM = castlenum;
 		UI_CASTLE.SetActive(false);
 		UI_CASTLE.SetActive(true);
@@ -60,7 +60,7 @@ public class SelectMap_New : MonoBehaviour
 	/// </summary>
 	void SelectDifficult(int difficult)
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
 		Difficult_Int = difficult;
 		UI_CASTLE.SetActive(false);
 		UI_CASTLE.SetActive(true);
@@ -70,7 +70,7 @@ public class SelectMap_New : MonoBehaviour
 
 	void SelectStage(int stagenum)
 	{
-		EffectManager.instance.AudioPlay(0);
+		EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
 		PlayerPrefs.SetInt("STAGE", stagenum);
 		PlayerPrefs.SetInt("DIFFICULT", Difficult_Int);
 		PlayerPrefs.SetInt("MODE", 0);

@@ -31,7 +31,7 @@ public class Tapjoy_Script : MonoBehaviour
 			Tapjoy.spendCurrency(getpoint);
 			RewardManager.instance.GetData("FREE GEM : +"+getpoint);
 			DebugManager.instance.GetData("FREE GEM : +"+getpoint);
-			EffectManager.instance.AudioPlay(1);
+			EffectManager.instance.AudioPlay(AUDIOFILE.SOUND_SYSTEM);
 			string m = "GET "+getpoint+" GEM";
 			EffectManager.instance.SystemMessage(m,1);
 		}

@@ -8,7 +8,7 @@ public class ToBackBtn : MonoBehaviour
 		// On Android, Escape also reports the back key, so this handles back presses.
 		if (Input.GetKeyDown (KeyCode.Escape)) 
 		{
-			EffectManager.instance.AudioPlay(0);
+			EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
 			Application.LoadLevel(BackScene);
 		}
 	}

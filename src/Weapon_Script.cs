@@ -310,14 +310,14 @@ public class Weapon_Script : MonoBehaviour
     {
         SelectedW_B_Num++;
         SetBagUI();
-        EffectManager.instance.AudioPlay(0);
+        EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
     }
 
     void toleft()
     {
         SelectedW_B_Num--;
         SetBagUI();
-        EffectManager.instance.AudioPlay(0);
+        EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
     }
 
     //가격설정
@@ -374,7 +374,7 @@ public class Weapon_Script : MonoBehaviour
 
     void tomaterial()
     {
-        EffectManager.instance.AudioPlay(0);
+        EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
         WeaponState = 4;
         SETUI();
     }
@@ -382,7 +382,7 @@ public class Weapon_Script : MonoBehaviour
     void toadvance()
     {
         Debug.Log("ADVANCE");
-        EffectManager.instance.AudioPlay(0);
+        EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
         WeaponState = 2;
         SETUI();
         SetAdvanceUI();
@@ -464,7 +464,7 @@ public class Weapon_Script : MonoBehaviour
         }
         else
         {
-            EffectManager.instance.AudioPlay(2);
+            EffectManager.instance.AudioPlay(AUDIOFILE.SOUND_CANCEL);
             string Outstring_ = (DataTableManager.Instance.GetLanguageData(158));
             EffectManager.instance.SystemMessage(Outstring_, 2);
         }
@@ -482,7 +482,7 @@ public class Weapon_Script : MonoBehaviour
         }
         else
         {
-            EffectManager.instance.AudioPlay(2);
+            EffectManager.instance.AudioPlay(AUDIOFILE.SOUND_CANCEL);
             EffectManager.instance.MakeNotenough(0);
             UIEF_W_Script.instance.Make_EF_Box(0);
         }
@@ -717,7 +717,7 @@ public class Weapon_Script : MonoBehaviour
         SelectedW_B_Num = 0;
         SetBagUI();
         SelectWeapon(0);
-        EffectManager.instance.AudioPlay(1);
+        EffectManager.instance.AudioPlay(AUDIOFILE.SOUND_SYSTEM);
         tox();
         string Outstring_ = string.Empty + DataTableManager.Instance.GetLanguageData(62) + " +" + Sold_;
         EffectManager.instance.SystemMessage(Outstring_, 6);
@@ -727,7 +727,7 @@ public class Weapon_Script : MonoBehaviour
     {
         WeaponState = 1;
         SETUI();
-        EffectManager.instance.AudioPlay(0);
+        EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
         UIEF_W_Script.instance.Make_EF_Box(0);
     }
 
@@ -735,7 +735,7 @@ public class Weapon_Script : MonoBehaviour
     {
         WeaponState = 0;
         SETUI();
-        EffectManager.instance.AudioPlay(0);
+        EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
         UIEF_W_Script.instance.Make_EF_Box(0);
     }
 
@@ -768,7 +768,7 @@ public class Weapon_Script : MonoBehaviour
         SelectedW_B_Num = 0;
         SetBagUI();
         SelectWeapon(0);
-        EffectManager.instance.AudioPlay(0);
+        EffectManager.instance.AudioPlay(AUDIOFILE.BTN_SOUND);
         UIEF_W_Script.instance.Make_EF_Box(0);
     }
 }

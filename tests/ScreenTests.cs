@@ -58,7 +58,7 @@ public class StageSelectTests : ScreenPlay
 		Assert.False(Castle(2).StarOb.activeSelf);
 		Do("click BTN_MS_Castle2");
 		Assert.Equal(1, Get<SelectMap_New>().MAPNUM);
-		Assert.Equal(2, Sound);
+		Assert.Equal((int)AUDIOFILE.SOUND_CANCEL, Sound);
 		Do("click BTN_MS_Castle0"); // the portal moves to the castle picked
 		Assert.Contains("SelectMap_New/UI_CASTLE/BTN_MS_Castle0/OB_PORTAL [shown]", Shown);
 		Assert.DoesNotContain("SelectMap_New/UI_CASTLE/BTN_MS_Castle1/OB_PORTAL [shown]", Shown);
@@ -95,7 +95,7 @@ public class StageSelectTests : ScreenPlay
 		Assert.Equal(("ButtonDefault", true), (locked.Sprite_Btn.spriteName, locked.OB_LOCK.activeSelf));
 		Do("click BTN_STAGE_N24");
 		Assert.Equal("StageSelect", Application.loadedLevelName);
-		Assert.Equal(2, Sound);
+		Assert.Equal((int)AUDIOFILE.SOUND_CANCEL, Sound);
 
 		Do("send SelectMap_New SelectDifficult 1");
 		Assert.True(cleared.OB_LOCK.activeSelf);
@@ -288,7 +288,7 @@ public class ArmorTests : ScreenPlay
 		Host.Go("Equipment");
 		Do("send Armor_Script SelectArmor 4", "send Armor_Script toupgrade");
 		Assert.Contains(Lang(164), Messages);
-		Assert.Equal(2, Sound);
+		Assert.Equal((int)AUDIOFILE.SOUND_CANCEL, Sound);
 		Assert.Equal(((int)Db.DataGet_Armor(4, 0)[0] - 1, 0), (Save.gold, Save.ArmorLv[4]));
 
 		Save.gold = (int)Db.DataGet_Armor(7, max - 1)[0];
@@ -655,7 +655,7 @@ public class NavigationTests : ScreenPlay
 	{
 		Do("click Button_ToShop_GEM");
 		Assert.Equal(("4_Shop", 1), (Application.loadedLevelName, PlayerPrefs.GetInt("SHOP")));
-		Assert.Equal(0, Sound);
+		Assert.Equal((int)AUDIOFILE.BTN_SOUND, Sound);
 		Do("escape");
 		Assert.Equal("Lobby", Application.loadedLevelName);
 		Do("click Button_ToUpgrade_UP3");
