@@ -40,7 +40,7 @@ public class BTN_Craft : MonoBehaviour
 			int itenum = 0;
 			int	trans_item_num=0;
 			string sort =string.Empty;
-			int tt = 0;
+			int sprite_offset = 0;
 			// Case 4 and unknown types leave itenum 0 and have_item false, so the slot shows craft
 			// row 0's sprite with the lock on.
 			switch (Type)
@@ -48,9 +48,9 @@ public class BTN_Craft : MonoBehaviour
 			case 0: 
 				itenum = num;
 				// Skins use C_GETITEMNUM as the sprite suffix unchanged; the other categories
-				// subtract 1 through tt. For example, shield item 3 gives "s2".
+				// subtract 1 through sprite_offset. For example, shield item 3 gives "s2".
 				sort = "PS";
-				tt = 0;
+				sprite_offset = 0;
 				trans_item_num = DataTableManager.Instance.refCraft[itenum].C_GETITEMNUM;
 				// C_GETITEMNUM is 1-based here, so the ownership array is read at item - 1; an
 				// item number of 0 would index -1.
@@ -61,7 +61,7 @@ public class BTN_Craft : MonoBehaviour
 			case 1: 
 				itenum = num+100;
 				sort = "s";
-				tt=-1;
+				sprite_offset=-1;
 				trans_item_num = DataTableManager.Instance.refCraft[itenum].C_GETITEMNUM;
 				if(Singleton<DataManager>.Instance.gameData.ShieldHave[trans_item_num-1]==true)
 				{have_item = true;}
@@ -70,7 +70,7 @@ public class BTN_Craft : MonoBehaviour
 			case 2: 
 				itenum = num+200;
 				sort = "c";
-				tt=-1;
+				sprite_offset=-1;
 				trans_item_num = DataTableManager.Instance.refCraft[itenum].C_GETITEMNUM;
 				if(Singleton<DataManager>.Instance.gameData.HelmetHave[trans_item_num-1]==true)
 				{have_item = true;}
@@ -79,7 +79,7 @@ public class BTN_Craft : MonoBehaviour
 			case 3: 
 				itenum = num+300;
 				sort = "w";
-				tt=-1;
+				sprite_offset=-1;
 				trans_item_num = DataTableManager.Instance.refCraft[itenum].C_GETITEMNUM;
 				if(Singleton<DataManager>.Instance.gameData.WingHave[trans_item_num-1]==true)
 				{have_item = true;}
@@ -91,7 +91,7 @@ public class BTN_Craft : MonoBehaviour
 			}
 			
 			Sprite_Item.spriteName = sort+string.Empty
-				+(DataTableManager.Instance.refCraft[itenum].C_GETITEMNUM+tt);
+				+(DataTableManager.Instance.refCraft[itenum].C_GETITEMNUM+sprite_offset);
 			
 			if(have_item)
 			{

@@ -129,25 +129,25 @@ public class Craft_Script : MonoBehaviour {
 		int list = 0;
 		string sprite = string.Empty;
 		string item_name = string.Empty;
-		int tt = 0;
+		int sprite_offset = 0;
 		switch (Inven_State_Selected)
 		{
 		case 0: sprite="PS";
 			// The name tables are indexed by C_GETITEMNUM as is, while the ownership arrays use
 			// C_GETITEMNUM - 1.
-			list = Inven_Num ;item_name = string.Empty+DataTableManager.Instance.refSkin[DataTableManager.Instance.refCraft[list].C_GETITEMNUM].SKIN_NAME; tt=0; break;
+			list = Inven_Num ;item_name = string.Empty+DataTableManager.Instance.refSkin[DataTableManager.Instance.refCraft[list].C_GETITEMNUM].SKIN_NAME; sprite_offset=0; break;
 		case 1: sprite="s";
-			list = Inven_Num +100;item_name = string.Empty+DataTableManager.Instance.refShield[DataTableManager.Instance.refCraft[list].C_GETITEMNUM].SHIELD_NAME;tt=-1; break;
+			list = Inven_Num +100;item_name = string.Empty+DataTableManager.Instance.refShield[DataTableManager.Instance.refCraft[list].C_GETITEMNUM].SHIELD_NAME;sprite_offset=-1; break;
 		case 2: sprite="c";
-			list = Inven_Num +200;item_name = string.Empty+DataTableManager.Instance.refHelmet[DataTableManager.Instance.refCraft[list].C_GETITEMNUM].SHIELD_NAME;tt=-1; break;
+			list = Inven_Num +200;item_name = string.Empty+DataTableManager.Instance.refHelmet[DataTableManager.Instance.refCraft[list].C_GETITEMNUM].SHIELD_NAME;sprite_offset=-1; break;
 		case 3: sprite="w";
-			list = Inven_Num +300;item_name = string.Empty+DataTableManager.Instance.refWing[DataTableManager.Instance.refCraft[list].C_GETITEMNUM].WING_NAME;tt=-1; break;
+			list = Inven_Num +300;item_name = string.Empty+DataTableManager.Instance.refWing[DataTableManager.Instance.refCraft[list].C_GETITEMNUM].WING_NAME;sprite_offset=-1; break;
 		// On tab 4, list stays 0, so the panel shows craft row 0's materials with an empty name
 		// and sprite prefix.
 		case 4: break;
 	
 		}
-		Sprite_Item.spriteName = sprite+string.Empty+(DataTableManager.Instance.refCraft[list].C_GETITEMNUM+tt);
+		Sprite_Item.spriteName = sprite+string.Empty+(DataTableManager.Instance.refCraft[list].C_GETITEMNUM+sprite_offset);
 		Label_Name.text = string.Empty +item_name;
 		need_m1_ = DataTableManager.Instance.refCraft[list].C_M1;
 		need_m2_ = DataTableManager.Instance.refCraft[list].C_M2;

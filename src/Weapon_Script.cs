@@ -256,8 +256,8 @@ public class Weapon_Script : MonoBehaviour
             BTN_SELL.SetActive(true);
         }
 
-        int QaQnum = Singleton<DataManager>.Instance.gameData.WeaponHave[SelectedW_I_Num];
-        int aRARE_ = DataTableManager.Instance.refWeapon[QaQnum].ITEM_RARITY;
+        int wnum = Singleton<DataManager>.Instance.gameData.WeaponHave[SelectedW_I_Num];
+        int RARE = DataTableManager.Instance.refWeapon[wnum].ITEM_RARITY;
 
         // Below level 10 only upgrade is offered; at 10 or more, advance is offered unless rarity
         // is already 5, since advancing draws from rarity + 1.
@@ -270,7 +270,7 @@ public class Weapon_Script : MonoBehaviour
         {
             BTN_UPGRADE.SetActive(false);
 
-            if (aRARE_ == 5)
+            if (RARE == 5)
             {
                 BTN_ADVANCE.SetActive(false);
             }
