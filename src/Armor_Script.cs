@@ -296,7 +296,6 @@ public class Armor_Script : MonoBehaviour
 	/// </summary>
 	private string SetSprite ( int invennum, bool PLUS_1 )
 	{
-		string sprite_name = string.Empty;
 		string Name_add = string.Empty;
 		int num;
 		switch ( invennum ) {
@@ -336,8 +335,7 @@ public class Armor_Script : MonoBehaviour
 		} else {
 			num = LimitImg [invennum];
 		}
-		sprite_name = Name_add + num;
-		return sprite_name;
+		return Name_add + num;
 	}
 	
 	/// <summary>

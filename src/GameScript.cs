@@ -624,9 +624,7 @@ public class GameScript : MonoBehaviour {
 	}
 	
 	void toalphago(int a_num){
-		int send_parm = a_num;
-		
-		JS_Object.SendMessage("GOALPHAGO", send_parm, SendMessageOptions.DontRequireReceiver);
+		JS_Object.SendMessage("GOALPHAGO", a_num, SendMessageOptions.DontRequireReceiver);
 	}
 	
 	///////////////////////////////////////////Ranking

@@ -88,10 +88,10 @@ public class Game_Script : MonoBehaviour {
 	void SETUI(){
 		
 		
-		float ui_hp = (float)GameScript.HP / (float)GameScript.MAX_HP;
+		float ui_hp = (float)GameScript.HP / GameScript.MAX_HP;
 		BAR_HP.value = ui_hp;
 		
-		float ui_rolling = (float)Float_Rolling_stream / (float)Float_Rolling;
+		float ui_rolling = Float_Rolling_stream / Float_Rolling;
 		// Truncated remaining time: 0.9s left shows nothing, 1.4s shows 1.
 		int ui_roll_cold = (int)(Float_Rolling - Float_Rolling_stream);
 		
@@ -111,7 +111,7 @@ public class Game_Script : MonoBehaviour {
 		
 		
 		for(int n = 0; n < 4; n++){
-			float ui_skill = (float)Float_Skill_Stream[n] / (float)Float_Skill[n];
+			float ui_skill = Float_Skill_Stream[n] / Float_Skill[n];
 			int ui_skill_cold = (int)(Float_Skill[n] - Float_Skill_Stream[n]);
 			Sprite_Bar_Skill[n].fillAmount = ui_skill;
 			

@@ -118,10 +118,9 @@ public class InGame_MapManager : MonoBehaviour {
 
         for (int i = 0; i < LevelDesign[stage_].EnemyW[wavenum_].EnemyOb.Length; i++)
         {
-            int tempposnum = EnemyPosition.Length;
             // The int overload excludes the max, so the index is 0..Length-1. EnemyPosition must
             // not be empty.
-            int randpos = Random.Range(0, tempposnum);
+            int randpos = Random.Range(0, EnemyPosition.Length);
 
             // Jitter of up to 1 unit on x and z, so enemies sharing a spawn point do not land on
             // the same spot.

@@ -36,8 +36,6 @@ public class WeaponSet : MonoBehaviour
         // trail colour for case 2.
         int WeaponRange = (int)DataTableManager.Instance.refWeapon[WeaponNum].ITEM_ATTACK_RANGE;
         int ClassWeapon = DataTableManager.Instance.refWeapon[WeaponNum].ITME_TYPE;
-        // GradeWeapon reads slot 0's level but is never used below.
-        int GradeWeapon = Singleton<DataManager>.Instance.gameData.WeaponLv[0];
         FX_WAEPON[WeaponRange].SetActive(true);
 
         // Trail end point, animator controller and trail colour are set only in game; on the menu
@@ -600,8 +598,7 @@ public class Weapon_Script : MonoBehaviour
         Label_Dps.text = "" + cal_DPS;
         Label_Damage.text = "" + (int)TempAbilityArray[0];
         Label_AttackSpeed.text = "" + (int)(25 / Item_SPEED);
-        string Text_ = "" + DataBaseScript.instance.DataGet_Text_WeaponSkill(Item_Skill);
-        Label_Speacial.text = "" + Text_;
+        Label_Speacial.text = "" + DataBaseScript.instance.DataGet_Text_WeaponSkill(Item_Skill);
         if (Item_Skill == 0)
         {
             Label_Speacial.color = Color.gray;
