@@ -1,6 +1,6 @@
 // The start: a console host doing the engine's part. It boots the kept manager object, builds each
 // scene the game loads (objects made in code: blank children for a screen's unset fields, the hand
-// wiring a job needs, prefabs kept out of the scene), runs frames and takes typed commands.
+// wiring the screens need, prefabs kept out of the scene), runs frames and takes typed commands.
 using System;
 using System.Collections;
 using System.Collections.Generic;

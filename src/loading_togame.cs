@@ -16,8 +16,8 @@ public class loading_togame : MonoBehaviour
 
     void Start()
     {
-        Time.timeScale = 1;
         // Resets timeScale in case the previous scene left the game paused.
+        Time.timeScale = 1;
         PlayerPrefs.SetInt("bgm", 0);
         streamtime = 0;
         boolscene = true;

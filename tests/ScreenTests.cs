@@ -18,7 +18,7 @@ public abstract class ScreenPlay : Play
 	protected static GameObject Model => GameObject.Find("Player_Model");
 }
 
-// ------------------------------------------------------------------ 9. stage select
+// ------------------------------------------------------------------ stage select
 
 public class StageSelectTests : ScreenPlay
 {
@@ -107,7 +107,7 @@ public class StageSelectTests : ScreenPlay
 	}
 }
 
-// ------------------------------------------------------------------ 10. weapon bag
+// ------------------------------------------------------------------ weapon bag
 
 public class WeaponBagTests : ScreenPlay
 {
@@ -245,7 +245,7 @@ public class WeaponBagTests : ScreenPlay
 	}
 }
 
-// ------------------------------------------------------------------ 11. armor
+// ------------------------------------------------------------------ armor
 
 public class ArmorTests : ScreenPlay
 {
@@ -323,7 +323,7 @@ public class ArmorTests : ScreenPlay
 	}
 }
 
-// ------------------------------------------------------------------ 12. shield, helmet and wing panels
+// ------------------------------------------------------------------ shield, helmet and wing panels
 
 public class CostumePanelTests : ScreenPlay
 {
@@ -407,7 +407,7 @@ public class CostumePanelTests : ScreenPlay
 	}
 }
 
-// ------------------------------------------------------------------ 13. skin panel
+// ------------------------------------------------------------------ skin panel
 
 public class SkinPanelTests : ScreenPlay
 {
@@ -445,7 +445,7 @@ public class SkinPanelTests : ScreenPlay
 	}
 }
 
-// ------------------------------------------------------------------ 14. crafting
+// ------------------------------------------------------------------ crafting
 
 public class CraftTests : ScreenPlay
 {
@@ -514,7 +514,7 @@ public class CraftTests : ScreenPlay
 	}
 }
 
-// ------------------------------------------------------------------ 15. reward log
+// ------------------------------------------------------------------ reward log
 
 public class RewardLogTests : ScreenPlay
 {
@@ -545,7 +545,7 @@ public class RewardLogTests : ScreenPlay
 	}
 }
 
-// ------------------------------------------------------------------ 16. free gems, offerwall, Tapjoy, SDKs, banners
+// ------------------------------------------------------------------ free gems, offerwall, Tapjoy, SDKs, banners
 
 public class FreeGemTests : ScreenPlay
 {
@@ -619,7 +619,7 @@ public class FreeGemTests : ScreenPlay
 	}
 }
 
-// ------------------------------------------------------------------ 17. social
+// ------------------------------------------------------------------ social
 
 public class SocialTests : ScreenPlay
 {
@@ -646,7 +646,7 @@ public class SocialTests : ScreenPlay
 	}
 }
 
-// ------------------------------------------------------------------ 18. navigation and sound
+// ------------------------------------------------------------------ navigation and sound
 
 public class NavigationTests : ScreenPlay
 {
@@ -697,7 +697,7 @@ public class NavigationTests : ScreenPlay
 	}
 }
 
-// ------------------------------------------------------------------ 19. top bar and messages
+// ------------------------------------------------------------------ top bar and messages
 
 public class TopBarTests : ScreenPlay
 {
@@ -756,7 +756,7 @@ public class TopBarTests : ScreenPlay
 	}
 }
 
-// ------------------------------------------------------------------ 20. sample screens
+// ------------------------------------------------------------------ sample screens
 
 public class SampleScreenTests : ScreenPlay
 {

@@ -3,7 +3,7 @@ using Prime31;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The stage (jobs 2 to 8): entering a stage, clearing its waves, the enemies as the host plays them.</summary>
+/// <summary>The stage: entering a stage, clearing its waves, the enemies as the host plays them.</summary>
 public abstract class StagePlay : Play
 {
 	protected static GameScript Game => Get<GameScript>();
